@@ -46,5 +46,41 @@ namespace LorsaRa.Products.Electrical.WPF.Properties {
                 resourceCulture = value;
             }
         }
+        
+        /// <summary>
+        ///   Vyhledá lokalizovaný řetězec podobný C0.
+        /// </summary>
+        internal static string C0Plane {
+            get {
+                return ResourceManager.GetString("C0Plane", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Vyhledá lokalizovaný řetězec podobný C180.
+        /// </summary>
+        internal static string C180Plane {
+            get {
+                return ResourceManager.GetString("C180Plane", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Vyhledá lokalizovaný řetězec podobný C270.
+        /// </summary>
+        internal static string C270Plane {
+            get {
+                return ResourceManager.GetString("C270Plane", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Vyhledá lokalizovaný řetězec podobný C90.
+        /// </summary>
+        internal static string C90Plane {
+            get {
+                return ResourceManager.GetString("C90Plane", resourceCulture);
+            }
+        }
     }
 }

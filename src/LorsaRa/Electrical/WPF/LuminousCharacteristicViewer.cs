@@ -7,7 +7,7 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using LorsaRa.Math;
 using System.Windows.Shapes;
-using Prop = LorsaRa.Products.Electrical.Properties;
+using Prop = LorsaRa.Products.Electrical.WPF.Properties;
 using LorsaRa.UI.WPF;
 
 namespace LorsaRa.Products.Electrical.WPF
