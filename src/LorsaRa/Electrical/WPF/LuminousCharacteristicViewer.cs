@@ -54,7 +54,7 @@ namespace LorsaRa.Products.Electrical.WPF
 		public static readonly DependencyProperty LuminosityStepProperty = DependencyProperty.Register("LuminosityStep"
 							, typeof(double)
 							, typeof(LuminousCharacteristicViewer)
-							, new PropertyMetadata(0.1, PropertyChanged)
+							, new PropertyMetadata(10.0, PropertyChanged)
 							);
 
 		public static readonly DependencyProperty AngleStepProperty = DependencyProperty.Register("AngleStep"
