@@ -15,10 +15,10 @@ namespace ViewerExample
 		public static void Main()
 		{
 			LuminousCharacteristic characteristic = new LuminousCharacteristic() { Symetry = LuminousCharacteristic.Symetries.NoSymetry };
-			characteristic.LuminousIntensities.Add(CreatePlane(0, gamma => System.Math.Max(0, 300 * System.Math.Cos(gamma))));
-			characteristic.LuminousIntensities.Add(CreatePlane(AngleHelper.PIHalf, gamma => 250 * System.Math.Pow(System.Math.Max(0, System.Math.Cos(gamma)), 2)));
-			characteristic.LuminousIntensities.Add(CreatePlane(AngleHelper.PI, gamma => 150 + 50 * System.Math.Cos(gamma)));
-			characteristic.LuminousIntensities.Add(CreatePlane(-AngleHelper.PIHalf, gamma => System.Math.Max(0, 250 * System.Math.Sin(2 * gamma))));
+			characteristic.LuminousIntensities.Add(CreatePlane(0, gamma => Math.Max(0, 300 * Math.Cos(gamma))));
+			characteristic.LuminousIntensities.Add(CreatePlane(AngleHelper.PIHalf, gamma => 250 * Math.Pow(Math.Max(0, Math.Cos(gamma)), 2)));
+			characteristic.LuminousIntensities.Add(CreatePlane(AngleHelper.PI, gamma => 150 + 50 * Math.Cos(gamma)));
+			characteristic.LuminousIntensities.Add(CreatePlane(-AngleHelper.PIHalf, gamma => Math.Max(0, 250 * Math.Sin(2 * gamma))));
 
 			Window window = new Window() { Title = "LuminousCharacteristicViewer", Width = 500, Height = 560 };
 			window.Content = new LuminousCharacteristicViewer() { Characteristic = characteristic };
