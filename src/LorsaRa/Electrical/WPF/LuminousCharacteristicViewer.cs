@@ -376,7 +376,7 @@ namespace LorsaRa.Products.Electrical.WPF
 					AddCharacteristicValues(characteristic, 0, Prop.Resources.C0Plane, C0Style, false, luminocityRatio);
 					AddCharacteristicValues(characteristic, AngleHelper.PIHalf, Prop.Resources.C90Plane, C90Style, false, luminocityRatio);
 					AddCharacteristicValues(characteristic, 0, Prop.Resources.C180Plane, C180Style, true, luminocityRatio);
-					AddCharacteristicValues(characteristic, -AngleHelper.PIHalf, Prop.Resources.C270Plane, C270Style, true, luminocityRatio);
+					AddCharacteristicValues(characteristic, AngleHelper.PIHalf, Prop.Resources.C270Plane, C270Style, true, luminocityRatio);
 					break;
 				case LuminousCharacteristic.Symetries.AxialSymetry:
 					AddCharacteristicValues(characteristic, 0, Prop.Resources.C0Plane, C0Style, false, luminocityRatio);
