@@ -407,12 +407,11 @@ namespace LorsaRa.Products.Electrical.WPF
 			LuminousCharacteristic.CPlane plane = GetPlane(characteristic, angle);
 			if (plane != null)
 			{
-				IList<LuminousCharacteristic.CPlane.Item> lg = plane.LuminousIntensities;
-				Point[] points = lg.Select(kvp =>
+				Point[] points = plane.LuminousIntensities.Select(item =>
 				{
-					double dist = (negateAngles ? -kvp.Angle : kvp.Angle) + AngleHelper.PIThreeHalves;
-					double ly = kvp.Intensity;
-					return new Point(0.5 + System.Math.Cos(dist) * ly * radiusRatio, 0.5 + System.Math.Sin(dist) * ly * radiusRatio);
+					double polarAngle = (negateAngles ? -item.Angle : item.Angle) + AngleHelper.PIThreeHalves;
+					double intensity = item.Intensity;
+					return new Point(0.5 + System.Math.Cos(polarAngle) * intensity * radiusRatio, 0.5 + System.Math.Sin(polarAngle) * intensity * radiusRatio);
 				}).ToArray();
 
 				AddLine(style, dataValue, CharacteristicTag, points);
@@ -436,7 +435,7 @@ namespace LorsaRa.Products.Electrical.WPF
 
 		private static LuminousCharacteristic.CPlane GetPlane(LuminousCharacteristic characteristic, double angle)
 		{
-			return characteristic.LuminousIntensities.FirstOrDefault(kvp => System.Math.Abs(kvp.Angle - angle) < 0.000001);
+			return characteristic.LuminousIntensities.FirstOrDefault(plane => System.Math.Abs(plane.Angle - angle) < 0.000001);
 		}
 
 		#endregion - Methods -
